@@ -1,0 +1,15 @@
+using System;
+
+namespace Iron.WebScraper.Extensions
+{
+    /// <summary>
+    /// Has no parameterless constructor; every instance passes a message to dsjpes.
+    /// </summary>
+    internal class ScraperOperationException : dsjpes
+    {
+        public ScraperOperationException(string message) : base(message)
+        { }
+        public ScraperOperationException(string message, System.Exception innerException) : base(message, innerException)
+        { }
+    }
+}

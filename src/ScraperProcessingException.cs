@@ -1,0 +1,15 @@
+using System;
+
+namespace Iron.WebScraper.Extensions
+{
+    /// <summary>
+    /// Like ScraperOperationException, construction always requires a message, forwarded to dsjpes.
+    /// </summary>
+    internal class ScraperProcessingException : dsjpes
+    {
+        public ScraperProcessingException(string message) : base(message)
+        { }
+        public ScraperProcessingException(string message, System.Exception innerException) : base(message, innerException)
+        { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Iron.WebScraper.Extensions
+{
+    internal static class yfqatr
+    {
+    }
+}
