@@ -136,7 +136,7 @@ namespace Iron.WebScraper.Extensions
 
         private void LoadBlock(byte[] data, uint blockIndex)
         {
-            uint num = blockIndex * 4;
+            uint num = blockIndex * 64;
             for (uint num2 = 0u; num2 < 64; num2 += 4)
             {
                 // Assembles each word little-endian: the lowest-addressed byte becomes the lowest

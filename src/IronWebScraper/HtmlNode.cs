@@ -247,7 +247,7 @@ namespace IronWebScraper
 
         public bool CssExists(string selector)
         {
-            selector = SelectorNormalizer.LcssToParam(selector);
+            selector = SelectorTranslator.Translate(selector);
             return (node.SelectNodes(selector) ?? new HtmlAgilityPack.HtmlNodeCollection(null)).Count > 0;
         }
 
@@ -261,7 +261,7 @@ namespace IronWebScraper
             var list = new List<HtmlNode>(); 
             
             // normalize the selector before proceeding
-            selector = SelectorNormalizer.LcssToParam(selector);
+            selector = SelectorTranslator.Translate(selector);
             foreach (var n in node.SelectNodes(selector) ?? new HtmlAgilityPack.HtmlNodeCollection(null))
                 list.Add(new HtmlNode(n));
             return list.ToArray();
@@ -306,9 +306,9 @@ namespace IronWebScraper
         }
 
         private static readonly Regex CleanWhiteSpaceRegex = new Regex(@"\s+", RegexOptions.Compiled | RegexOptions.IgnoreCase);
-        private readonly HtmlAgilityPack.HtmlNodeElement node;
+        private readonly HtmlAgilityPack.HtmlNode node;
 
-        internal HtmlNode(HtmlAgilityPack.HtmlNodeElement node) => this.node = node;
+        internal HtmlNode(HtmlAgilityPack.HtmlNode node) => this.node = node;
 
         /// <summary>
         /// Equality compares markup, name and child counts, so two distinct elements with identical

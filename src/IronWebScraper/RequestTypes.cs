@@ -1,0 +1,43 @@
+using System;
+using Iron.WebScraper.Extensions;
+
+namespace IronWebScraper
+{
+    /// <summary>
+    /// Data a user attaches to a request; it travels with the request into the cache.
+    /// </summary>
+    public class MetaData
+    {
+    }
+
+    /// <summary>
+    /// The identity a request is sent under.
+    /// </summary>
+    public class HttpIdentity
+    {
+    }
+
+    public static class HttpMethods
+    {
+        public const string Get = "GET";
+    }
+
+    internal static class Encoder
+    {
+        /// <summary>
+        /// A fresh hasher is taken for every value, because Md5Hasher keeps its state between calls.
+        /// </summary>
+        public static string ComputeHash(string value)
+        {
+            return Convert.ToHexString(new Md5Hasher().ComputeHash(value));
+        }
+    }
+
+    internal static class DynamicCaching
+    {
+        /// <summary>
+        /// Separates a request's hash from its JSON in a cache item; the hash never holds it.
+        /// </summary>
+        public const string Delimiter = "|";
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using HtmlAgilityPack;
+
+namespace IronWebScraper
+{
+    /// <summary>
+    /// Fetches the queued requests one by one and hands each page to its request's Action. A
+    /// handler may queue more requests on the same scraper; Start returns when the queue is empty.
+    /// </summary>
+    public class WebScraper
+    {
+        /// <summary>
+        /// A request whose fetch fails is tried this many times in all, then dropped.
+        /// </summary>
+        public const int MaxTries = 3;
+
+        private static readonly HttpClient Client = new HttpClient();
+
+        private readonly Queue<Request> queue = new Queue<Request>();
+
+        /// <summary>
+        /// Queues a request; it is fetched by Start, after the requests queued before it.
+        /// </summary>
+        public void Request(Request request)
+        {
+            queue.Enqueue(request);
+        }
+
+        public void Start()
+        {
+            while (queue.Count > 0)
+            {
+                var request = queue.Dequeue();
+                string html;
+                try
+                {
+                    html = Fetch(request);
+                }
+                catch (Exception e) when (e is HttpRequestException || e is OperationCanceledException)
+                {
+                    // A failed request goes to the back of the queue, so the others are not held up.
+                    request.Retries++;
+                    if (request.Retries < MaxTries)
+                        queue.Enqueue(request);
+                    else
+                        IronSoftware.Logger.Log($"Dropped {request.Url} after {request.Retries} tries: {e.Message}", ConsoleColor.Red);
+                    continue;
+                }
+
+                var document = new HtmlDocument();
+                document.LoadHtml(html);
+                request.Action(new Response(document));
+            }
+        }
+
+        private static string Fetch(Request request)
+        {
+            using var message = new HttpRequestMessage(new HttpMethod(request.Method), request.Url);
+            using var response = Client.Send(message);
+            // A non-success status counts as a failed fetch, like a network error.
+            response.EnsureSuccessStatusCode();
+            return response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+        }
+    }
+}
