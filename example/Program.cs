@@ -1,9 +1,11 @@
 using System;
+using IronSoftware.Exceptions;
 using IronWebScraper;
 
 // Scrapes the site at the given URL: prints what it reads from each page and follows its links.
+// A second argument is the licence key, checked before anything is fetched.
 var root = new Uri(args.Length > 0 ? args[0] : "http://127.0.0.1:8000/");
-var scraper = new WebScraper();
+var scraper = new WebScraper { LicenseKey = args.Length > 1 ? args[1] : null };
 
 void Read(Uri url, Response page)
 {
@@ -20,5 +22,12 @@ void Read(Uri url, Response page)
 }
 
 scraper.Request(new Request { Url = root.ToString(), Action = page => Read(root, page) });
-scraper.Start();
-Console.WriteLine("done");
+try
+{
+    scraper.Start();
+    Console.WriteLine("done");
+}
+catch (LicensingException e)
+{
+    Console.WriteLine(e.Message);
+}

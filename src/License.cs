@@ -498,7 +498,7 @@ namespace Iron.WebScraper.Extensions
         /// </summary>
         private static string GetDirectory()
         {
-            return Cms.GetPath("IronWorkerLicense");
+            return DataUtilities.GetDataFolderPath("IronWorkerLicense");
         }
 
         /// <summary>
@@ -546,7 +546,7 @@ namespace Iron.WebScraper.Extensions
                     // single call.
                     var bytes = new byte[stream.Length];
                     stream.Read(bytes, 0, bytes.Length);
-                    return Cms.FromBytes(bytes);
+                    return DataUtilities.DecryptStringFromBytes(bytes);
                 }
             }
             catch (Exception e)
@@ -586,7 +586,7 @@ namespace Iron.WebScraper.Extensions
             Logger.Log($"IronWorker.License.WriteToBinaryFile :: {file}\n", ConsoleColor.DarkYellow);
             // Cms.ToBytes runs outside the try, so its exceptions reach the caller, while file
             // errors are only logged.
-            var bytes = Cms.ToBytes(data);
+            var bytes = DataUtilities.EncryptStringToBytes(data);
             try
             {
                 // FileMode.Create replaces any existing file at this path.

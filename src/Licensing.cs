@@ -40,7 +40,7 @@ namespace Iron.WebScraper.Extensions
             isES = licenseKey.IsAStandardESLicense();
             bool doNotThrow = licenseKey.IsDoNotThrow();
             // Support for Web Farm and ES license.
-            if (!LicenseHelper.IsWebFarmUser() && !isES)
+            if (!LicenseKeyKinds.IsWebFarmUser() && !isES)
             {
                 // Only web-farm installs and ES keys are checked online; every other key passes
                 // here.
@@ -51,7 +51,7 @@ namespace Iron.WebScraper.Extensions
             {
                 // Loaded once per process; after that, the in-memory result written by
                 // SetCachingDataFor is reused.
-                cachedLicenseTrackingResult = PersistentCache<LicenseTracking>.Load(settings.DeviceId, "");
+                cachedLicenseTrackingResult = LicenseTracking.LoadLicenseKey(settings.DeviceId, "");
             }
             var deviceIdFromJson = settings.DeviceId ?? "";
 
@@ -149,7 +149,7 @@ namespace Iron.WebScraper.Extensions
                 // built-in default is used.
                 string hostApi = Environment.GetEnvironmentVariable(ESHostUrl) ?? DefaultISELicenceKey;
 
-                string url = LicenseHelper.GetValidationPath(hostApi) + licenseRequest.ToQueryString();
+                string url = DataUtilities.GetProtocolString(hostApi) + licenseRequest.ToQueryString();
 
                 // License Tracking.
 
@@ -165,7 +165,7 @@ namespace Iron.WebScraper.Extensions
                 // catch below reports offline mode.
                 IronSoftware.Logger.Log($"Code received on Api: {response.StatusCode}", ConsoleColor.DarkYellow);
                 string result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                string decryptedResult = LicenseHelper.DecryptUsingAES(result);
+                string decryptedResult = DataUtilities.DecryptString(result);
                 IronSoftware.Logger.Log($"License Tracking api response : {decryptedResult}.", ConsoleColor.DarkYellow);
                 LicenseTrackingResponse? licenseTracking = LicenseTrackingResponse.CreateFromJSON(decryptedResult);
                 if (licenseTracking == null)
@@ -176,7 +176,7 @@ namespace Iron.WebScraper.Extensions
             }
             catch (Exception exception)
             {
-                string reason = LicenseHelper.Decrypt(exception.Message, new Dictionary<string, string> { { DefaultISELicenceKey, "[server]" } });
+                string reason = DataUtilities.ReplaceWithDictionary(exception.Message, new Dictionary<string, string> { { DefaultISELicenceKey, "[server]" } });
                 IronSoftware.Logger.Log($"Offline License Mode: {reason}.", ConsoleColor.DarkYellow);
             }
             return null;

@@ -54,13 +54,30 @@ namespace Iron.WebScraper.Extensions
             var data = new LicenseRequest
             {
                 LicenseKey = key,
-                MachineId = LicenseEnvironment.GetMachineGuid(),
-                ProjectId = LicenseEnvironment.GetCallingProject(),
+                MachineId = Helper.GetDeviceId(),
+                ProjectId = Helper.GetCallingAssemblyId(),
                 Location = null
             };
             
             return data;
         }
+
+        /// <summary>
+        /// A request for the key from this device, identified by its device token.
+        /// </summary>
+        public static LicenseRequest Create<TLicenseKeyDataClass>(string key, string deviceToken)
+        {
+            var data = FromKey<TLicenseKeyDataClass>(key);
+            data.MachineId = deviceToken;
+            return data;
+        }
+
+        /// <summary>The features the key is checked for; none is asked for yet.</summary>
+        public bool HasCurlLicensed { get; set; }
+
+        public bool HasPdfLicensed { get; set; }
+
+        public bool HasViewPortScreenShot { get; set; }
 
         /// <summary>
         /// Parses "?a=b&amp;c=d" text, ignoring the leading question marks, pairs without exactly

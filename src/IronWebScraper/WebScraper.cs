@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using HtmlAgilityPack;
+using Iron.WebScraper;
+using Iron.WebScraper.Extensions;
 
 namespace IronWebScraper
 {
@@ -21,6 +23,11 @@ namespace IronWebScraper
         private readonly Queue<Request> queue = new Queue<Request>();
 
         /// <summary>
+        /// The licence key Start checks before it fetches anything; null when none is given.
+        /// </summary>
+        public string LicenseKey { get; set; }
+
+        /// <summary>
         /// Queues a request; it is fetched by Start, after the requests queued before it.
         /// </summary>
         public void Request(Request request)
@@ -28,8 +35,14 @@ namespace IronWebScraper
             queue.Enqueue(request);
         }
 
+        /// <summary>
+        /// Checks the licence key, then fetches until the queue is empty. A LicensingException
+        /// from the check reaches the caller, and nothing is fetched.
+        /// </summary>
         public void Start()
         {
+            var settings = new ScraperSettings { LicenseKey = LicenseKey };
+            Licensing.EnforceLicenseKey(settings.LicenseKey, settings);
             while (queue.Count > 0)
             {
                 var request = queue.Dequeue();
