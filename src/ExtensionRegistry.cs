@@ -445,7 +445,7 @@ namespace Iron.WebScraper.Extensions
         {
             // The licence directory is worked out from the process's current directory, so it
             // changes if the working directory changes.
-            return PathHelper.GetExtensionPath(Directory.GetCurrentDirectory());
+            return DataUtilities.GetDataFolderPath(Directory.GetCurrentDirectory());
         }
 
         /// <summary>
@@ -490,7 +490,7 @@ namespace Iron.WebScraper.Extensions
                     // returned is ignored.
                     var buffer = new byte[fileStream.Length];
                     _ = fileStream.Read(buffer, 0, buffer.Length);
-                    string data = PathHelper.Decompress(buffer);
+                    string data = DataUtilities.DecryptStringFromBytes(buffer);
                     return data;
                 }
             }
@@ -549,7 +549,7 @@ namespace Iron.WebScraper.Extensions
 
             // Compression runs outside the try, so a failure there reaches the caller. A write
             // failure is only logged.
-            byte[] compressedData = PathHelper.Compress(data);
+            byte[] compressedData = DataUtilities.EncryptStringToBytes(data);
             try
             {
                 // FileMode.Create truncates an existing file, so an older record at this path is

@@ -5,7 +5,7 @@ namespace Iron.WebScraper.Extensions
     /// <summary>
     /// Serialized as-is by ToString, so the JSON property names are the request format.
     /// </summary>
-    internal class LicenseValidationRequest : IJLicense
+    internal class LicenseValidationRequest : ILicenseData
     {
         #region fields
         [JsonProperty("MachineId")]

@@ -22,7 +22,7 @@ namespace Iron.WebScraper.Extensions
     /// Usage record for a key and action; each instance gets a fresh RowKey, so saving twice as new
     /// makes two rows.
     /// </summary>
-    internal class UsageEntity : LicenseRecordBase, Azure.Data.Tables.ITableEntity
+    internal class UsageEntity : ILicenseData, Azure.Data.Tables.ITableEntity
     {
         public string PartitionKey { get; set; }
         public string RowKey { get; set; } = Guid.NewGuid().ToString();
