@@ -5,7 +5,7 @@ namespace Iron.WebScraper.Extensions
     /// <summary>
     /// Carries only a message and an optional inner exception.
     /// </summary>
-    internal class ExtensionStateException : cnblws
+    internal class ExtensionStateException : ScraperException
     {
         public ExtensionStateException(string message) : base(message)
         {

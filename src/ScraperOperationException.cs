@@ -5,7 +5,7 @@ namespace Iron.WebScraper.Extensions
     /// <summary>
     /// Has no parameterless constructor; every instance passes a message to dsjpes.
     /// </summary>
-    internal class ScraperOperationException : dsjpes
+    internal class ScraperOperationException : ScraperException
     {
         public ScraperOperationException(string message) : base(message)
         { }

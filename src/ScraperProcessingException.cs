@@ -5,7 +5,7 @@ namespace Iron.WebScraper.Extensions
     /// <summary>
     /// Like ScraperOperationException, construction always requires a message, forwarded to dsjpes.
     /// </summary>
-    internal class ScraperProcessingException : dsjpes
+    internal class ScraperProcessingException : ScraperException
     {
         public ScraperProcessingException(string message) : base(message)
         { }

@@ -2,7 +2,7 @@ using System;
 
 namespace Iron.WebScraper.Extensions
 {
-    internal static class StringExtensions
+    internal static partial class StringExtensions
     {
         public static string FirstLetterToUpperCase(string s, string titlePrefix, string titleSuffix = null, string titleNote = null)
         {

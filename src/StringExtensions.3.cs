@@ -8,7 +8,7 @@ namespace Iron.WebScraper.Extensions
     /// <summary>
     /// Provide helper methods to manipulate/convert strings
     /// </summary>
-    internal static class StringExtensions
+    internal static partial class StringExtensions
     {
         internal static string[] Split(this string input, string splitChar, StringSplitOptions options = StringSplitOptions.None)
         {

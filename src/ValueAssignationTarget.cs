@@ -6,7 +6,7 @@ namespace Iron.WebScraper.Extensions
     /// Raised when the target of a value assignation cannot take the value; it derives from
     /// ValueAssignationBaseException.
     /// </summary>
-    internal class ValueAssignationTargetException : ValueAssignationBaseException
+    internal class ValueAssignationTargetException : ValueAssignationException
     {
         public ValueAssignationTargetException(string message)
             : base(message)
@@ -23,7 +23,7 @@ namespace Iron.WebScraper.Extensions
     /// Raised when the argument supplied for a value assignation is rejected; it shares the same
     /// base type as the target exception.
     /// </summary>
-    internal class ValueAssignationArgumentException : ValueAssignationBaseException
+    internal class ValueAssignationArgumentException : ValueAssignationException
     {
         public ValueAssignationArgumentException(string message)
             : base(message)
