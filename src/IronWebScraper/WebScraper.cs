@@ -51,7 +51,7 @@ namespace IronWebScraper
                 {
                     html = Fetch(request);
                 }
-                catch (Exception e) when (e is HttpRequestException || e is OperationCanceledException)
+                catch (Exception e) when (e is HttpRequestException || e is System.OperationCanceledException)
                 {
                     // A failed request goes to the back of the queue, so the others are not held up.
                     request.Retries++;

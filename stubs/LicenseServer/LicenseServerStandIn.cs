@@ -32,7 +32,7 @@ namespace LicenseServer
             {
                 HttpListenerContext context;
                 try { context = listener.GetContext(); }
-                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException) { return; }
+                catch (Exception e) when (e is HttpListenerException || e is System.ObjectDisposedException) { return; }
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
             }
