@@ -1,5 +1,3 @@
-using System;
-
 namespace Iron.WebScraper.Extensions
 {
     /// <summary>
@@ -20,6 +18,6 @@ namespace Iron.WebScraper.Extensions
         /// A hash of the key on this device, so the token never carries the key itself.
         /// </summary>
         public static string Compute(string licenseKey, Iron.WebScraper.ScraperSettings settings) =>
-            Convert.ToHexString(new Md5Hasher().ComputeHash($"{settings.DeviceId}:{licenseKey}"));
+            IronWebScraper.Encoder.ComputeHash($"{settings.DeviceId}:{licenseKey}");
     }
 }

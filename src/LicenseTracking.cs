@@ -59,7 +59,7 @@ namespace Iron.WebScraper.Extensions
         public override string ComputeChecksum()
         {
             var fields = $"{tracking}|{deviceId}|{expiry:O}|{isFailedValidation}|{failedValidations}|{version}|{hasCurlLicensed}|{hasPdfLicensed}|{hasViewPortScreenShot}";
-            return Convert.ToHexString(new Md5Hasher().ComputeHash(fields));
+            return IronWebScraper.Encoder.ComputeHash(fields);
         }
     }
 

@@ -1,4 +1,3 @@
-using System;
 using Iron.WebScraper.Extensions;
 
 namespace IronWebScraper
@@ -29,7 +28,7 @@ namespace IronWebScraper
         /// </summary>
         public static string ComputeHash(string value)
         {
-            return Convert.ToHexString(new Md5Hasher().ComputeHash(value));
+            return DataUtilities.HexConvertorBytes(new Md5Hasher().ComputeHash(value));
         }
     }
 
