@@ -570,7 +570,14 @@ namespace Iron.WebScraper.Extensions
                 var content = new StringContent(records, Encoding.UTF8, "application/json");
 
                 var environmentVariable = Environment.GetEnvironmentVariable(TelemetryOverrideVariable);
-                // Any set value replaces the default URL and is read again on every send.
+                // NO disables sending, and the payload is treated as handled so it is not kept.
+                if (string.Equals(environmentVariable?.Trim(), "NO", StringComparison.OrdinalIgnoreCase))
+                {
+                    Logger.Log("Telemetry disabled by " + TelemetryOverrideVariable + ".", ConsoleColor.DarkYellow);
+                    return true;
+                }
+
+                // Any other set value replaces the default URL and is read again on every send.
                 var postURL = environmentVariable ?? TelemetryUrl;
 
                 // Send the POST request
