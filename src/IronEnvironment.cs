@@ -36,7 +36,7 @@ namespace Iron.WebScraper.Extensions
             var LinuxReleasesFolder = System.Environment.GetEnvironmentVariable("IRONNUGET");
             if (!string.IsNullOrEmpty(LinuxReleasesFolder) && LinuxReleasesFolder.Contains("IronNugetLinux") && Directory.Exists(LinuxReleasesFolder))
             {
-                return IOperatingSystem.Windows;
+                return IOperatingSystem.Linux;
             }
             else
             {
