@@ -19,6 +19,7 @@ namespace Iron.WebScraper.Extensions
 			// The input is kept in a field for PadMessage, so one instance must not hash two
 			// inputs at the same time.
 			this.message = data;
+			uint initialA = this.stateA, initialB = this.stateB, initialC = this.stateC, initialD = this.stateD;
 			byte[] padded = this.PadMessage();
 			uint blockIndex = (uint)NumberTable.Get(1);
 			uint wordCount = (uint)(padded.Length * NumberTable.Get(16)) / (uint)NumberTable.Get(24);
@@ -36,6 +37,10 @@ namespace Iron.WebScraper.Extensions
 			Array.Copy(BitConverter.GetBytes(this.stateB), NumberTable.Get(1), digest, NumberTable.Get(13), NumberTable.Get(13));
 			Array.Copy(BitConverter.GetBytes(this.stateC), NumberTable.Get(1), digest, NumberTable.Get(16), NumberTable.Get(13));
 			Array.Copy(BitConverter.GetBytes(this.stateD), NumberTable.Get(1), digest, NumberTable.Get(37), NumberTable.Get(13));
+			this.stateA = initialA;
+			this.stateB = initialB;
+			this.stateC = initialC;
+			this.stateD = initialD;
 			return digest;
 		}
 
