@@ -4,8 +4,8 @@ using System.Text;
 namespace Iron.WebScraper.Extensions
 {
     /// <summary>
-    /// MD5 over a whole byte array at once; each call overwrites the stored message and continues
-    /// from the current state words.
+    /// MD5 over a whole byte array at once; each call overwrites the stored message and starts
+    /// from the MD5 initial state words.
     /// </summary>
     internal sealed class Md5Hasher
     {
@@ -26,6 +26,10 @@ namespace Iron.WebScraper.Extensions
         public byte[] ComputeHash(byte[] input)
         {
             message = input;
+            stateA = 0x67452301;
+            stateB = 0xefcdab89;
+            stateC = 0x98badcfe;
+            stateD = 0x10325476;
             var paddedInput = Pad();
             // Padded length is always a multiple of 64 bytes, so this gives whole 16-word blocks.
             var wordCount = (uint)(paddedInput.Length * 8) / 32;
