@@ -52,7 +52,7 @@ namespace Iron.WebScraper.Extensions
             //Sql Server Connection String
             Add(new Regex(@"((?:Data\s*Source|Server|Address|Addr|Network\s*Address)\s*)=\s*((?:\s*[A-Z0-9_\-\.]+)\s*,?\s*)+\s*[;]?", RegexOptions.IgnoreCase), "$1=[DATABASE]");
             Add(new Regex(@"((Initial\sCatalog|Database)\s*)=\s*[^;]+[;]?", RegexOptions.IgnoreCase), "$1=[DATABASE]");
-            Add(new Regex(@"((Port)\s*)=\s*[,1-9]+[;]?", RegexOptions.IgnoreCase), "$1=[Port]");
+            Add(new Regex(@"((Port)\s*)=\s*[,0-9]+[;]?", RegexOptions.IgnoreCase), "$1=[Port]");
             // The value goes through the full redaction again before it is wrapped in brackets.
             Add(new Regex(@"((User\s*ID|UID)\s*)=\s*[a-zA-Z0-9_&!][a-zA-Z0-9_&!\.~-]*[;]?", RegexOptions.IgnoreCase), RedactNested);
             Add(new Regex(@"((Pwd|Password)\s*)=\s*[^;]+[;]?", RegexOptions.IgnoreCase), RedactCount);
