@@ -92,7 +92,7 @@ namespace Iron.WebScraper.Extensions
 
             if (Value.Contains("***="))
             {
-                Match m = Regex.Match(Value, @"(Password)=([^;]+)");
+                Match m = Regex.Match(Value, @"(Password)=([^;]+)(.*)");
                 string leadString = m.Groups[1].Value;
                 string hideString = m.Groups[2].Value;
                 string lastString = m.Groups[3].Value;
@@ -107,7 +107,7 @@ namespace Iron.WebScraper.Extensions
             if (Value.Contains("***|"))
             {
                 string[] splitStrs = Value.Split("###", StringSplitOptions.RemoveEmptyEntries);
-                string returnString = "<prosody rate=\"-30%\">";
+                string returnString = "";
                 for (int i = 0; i < splitStrs.Length; i++)
                 {
                     string[] parts = splitStrs[i].Split("|", StringSplitOptions.RemoveEmptyEntries);
@@ -116,15 +116,19 @@ namespace Iron.WebScraper.Extensions
                     {
                         head = "<say-as interpret-as=\"characters\">pwd</say-as>";
                     }
-                    returnString += head;
+                    returnString += "<prosody rate=\"-30%\">" + head;
                     if (parts.Length > 1)
                     {
                         returnString = returnString + "</prosody>" + "<break time=\"200ms\"/>" + "<prosody rate=\"+60%\">" + "<say-as interpret-as=\"characters\">" + parts[1] + "</say-as>" + "<break time=\"200ms\"/>" + "</prosody>";
                     }
+                    else
+                    {
+                        returnString += "</prosody>";
+                    }
                     if (splitStrs[i].Contains("@"))
                     {
                         string[] hostParts = splitStrs[i].Split(new string[] { "@", ":", "/" }, StringSplitOptions.RemoveEmptyEntries);
-                        returnString = returnString + "<prosody rate=\"+60%\">" + "<say-as interpret-as=\"characters\">" + hostParts[0] + "@" + "<break time=\"200ms\"/>" + hostParts[1]
+                        returnString = returnString + "<prosody rate=\"+60%\">" + "<say-as interpret-as=\"characters\">" + hostParts[0] + "@" + "<break time=\"200ms\"/>" + (hostParts.Length > 1 ? hostParts[1] : "")
                                  + "</say-as>" + "<break time=\"200ms\"/>" + "</prosody>";
                     }
                     if (i < splitStrs.Length - 1)
@@ -137,7 +141,7 @@ namespace Iron.WebScraper.Extensions
             // Default form: ';'-separated "name=value" pairs. Empty pairs are skipped, and an
             // empty name is read as a spelled "pwd".
             string[] splitStr = Value.Split(';', StringSplitOptions.None);
-            string returnStr = "<prosody rate=\"-30%\">";
+            string returnStr = "";
             for (int i = 0; i < splitStr.Length; i++)
             {
                 if (!string.IsNullOrEmpty(splitStr[i]))
@@ -148,14 +152,14 @@ namespace Iron.WebScraper.Extensions
                     {
                         name = "<say-as interpret-as=\"characters\">pwd</say-as>";
                     }
-                    returnStr += name;
+                    returnStr += "<prosody rate=\"-30%\">" + name;
                     if (_tempStr.Length > 1)
                     {
                         returnStr = returnStr + "</prosody>" + "<break time=\"200ms\"/>" + "<prosody rate=\"+60%\">" + "<say-as interpret-as=\"characters\">" + _tempStr[1] + "</say-as>" + "<break time=\"200ms\"/>" + "</prosody>";
                     }
-                    if (i < splitStr.Length - 1)
+                    else
                     {
-                        returnStr += "<prosody rate=\"-30%\">";
+                        returnStr += "</prosody>";
                     }
                 }
             }
