@@ -154,7 +154,7 @@ namespace Iron.WebScraper.Extensions
                                     {
                                         // The re-search passes allowCopy false, so a second pass
                                         // cannot copy and recurse again.
-                                        File.Copy(Path.Combine(dir.FullName, fileName), Path.Combine(dir.FullName, Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory)));
+                                        File.Copy(foundFiles.First(), Path.Combine(Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory), fileName));
                                         // because we have copied the file to the structure,
                                         // now we re-search for the file so that we can check we have successfully done so.
                                         return GetFilePathIfExist(filePath, false);
@@ -169,9 +169,10 @@ namespace Iron.WebScraper.Extensions
                             }
                         }
 
+                        dir = dir.Parent;
+                        if (dir is null) break;
                     }
 
-                    dir = dir.Parent;
                 }
             }
             catch (FileNotFoundException e)
