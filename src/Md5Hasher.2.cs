@@ -55,12 +55,13 @@ namespace Iron.WebScraper.Extensions
         }
 
         /// <summary>
-        /// The state words are kept between calls on the same instance, so each call continues from
-        /// the state left by the previous call.
+        /// Each call starts from the state words of a new instance, so the same input always gives
+        /// the same digest.
         /// </summary>
         public byte[] ComputeHash(byte[] input)
         {
             message = input;
+            stateA = stateB = stateC = stateD = 0u;
             byte[] array = Pad();
             // Number of 32-bit words in the padded message; each pass of the loop handles 16 of
             // them (one 64-byte block).

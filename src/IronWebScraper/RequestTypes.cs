@@ -24,7 +24,7 @@ namespace IronWebScraper
     internal static class Encoder
     {
         /// <summary>
-        /// A fresh hasher is taken for every value, because Md5Hasher keeps its state between calls.
+        /// Md5Hasher's digest of the value's UTF-8 bytes, as hex text.
         /// </summary>
         public static string ComputeHash(string value)
         {
