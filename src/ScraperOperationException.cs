@@ -3,7 +3,7 @@ using System;
 namespace Iron.WebScraper.Extensions
 {
     /// <summary>
-    /// Has no parameterless constructor; every instance passes a message to dsjpes.
+    /// Has no parameterless constructor; every instance passes a message to ScraperException.
     /// </summary>
     internal class ScraperOperationException : ScraperException
     {

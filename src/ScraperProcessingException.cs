@@ -3,7 +3,7 @@ using System;
 namespace Iron.WebScraper.Extensions
 {
     /// <summary>
-    /// Like ScraperOperationException, construction always requires a message, forwarded to dsjpes.
+    /// Like ScraperOperationException, construction always requires a message, forwarded to ScraperException.
     /// </summary>
     internal class ScraperProcessingException : ScraperException
     {
