@@ -62,35 +62,35 @@ namespace Iron.WebScraper.Extensions
         {
             message = input;
             stateA = stateB = stateC = stateD = 0u;
-            byte[] array = Pad();
+            byte[] padded = Pad();
             // Number of 32-bit words in the padded message; each pass of the loop handles 16 of
             // them (one 64-byte block).
-            uint num = (uint)(array.Length * 8) / 32u;
-            for (uint num2 = 0u; num2 < num / 16; num2++)
+            uint wordCount = (uint)(padded.Length * 8) / 32u;
+            for (uint blockIndex = 0u; blockIndex < wordCount / 16; blockIndex++)
             {
-                LoadBlock(array, num2);
+                LoadBlock(padded, blockIndex);
                 ProcessBlock();
             }
 
-            byte[] array2 = new byte[16];
+            byte[] digest = new byte[16];
             // Each state word is written in the byte order of BitConverter, which follows the
             // machine.
-            Array.Copy(BitConverter.GetBytes(stateA), 0, array2, 0, 4);
-            Array.Copy(BitConverter.GetBytes(stateB), 0, array2, 4, 4);
-            Array.Copy(BitConverter.GetBytes(stateC), 0, array2, 8, 4);
-            Array.Copy(BitConverter.GetBytes(stateD), 0, array2, 12, 4);
-            return array2;
+            Array.Copy(BitConverter.GetBytes(stateA), 0, digest, 0, 4);
+            Array.Copy(BitConverter.GetBytes(stateB), 0, digest, 4, 4);
+            Array.Copy(BitConverter.GetBytes(stateC), 0, digest, 8, 4);
+            Array.Copy(BitConverter.GetBytes(stateD), 0, digest, 12, 4);
+            return digest;
         }
 
         private void ProcessBlock()
         {
-            uint num = 0u;
-            uint num2 = stateA;
-            uint num3 = stateB;
-            uint num4 = stateC;
-            uint num5 = stateD;
-            uint num6 = 0u;
-            int num7 = 0;
+            uint sum = 0u;
+            uint a = stateA;
+            uint b = stateB;
+            uint c = stateC;
+            uint d = stateD;
+            uint mixed = 0u;
+            int wordIndex = 0;
             for (int i = 0; i < 64; i++)
             {
                 // Each 16-step round uses its own mixing function and its own order for picking
@@ -98,53 +98,53 @@ namespace Iron.WebScraper.Extensions
                 switch (i / 16)
                 {
                     case 0:
-                        num6 = (num3 & num4) | (~num3 & num5);
-                        num7 = i;
+                        mixed = (b & c) | (~b & d);
+                        wordIndex = i;
                         break;
                     case 1:
-                        num6 = (num3 & num5) | (num4 & ~num5);
-                        num7 = (5 * i + 1) % 16;
+                        mixed = (b & d) | (c & ~d);
+                        wordIndex = (5 * i + 1) % 16;
                         break;
                     case 2:
-                        num6 = num3 ^ num4 ^ num5;
-                        num7 = (3 * i + 5) % 16;
+                        mixed = b ^ c ^ d;
+                        wordIndex = (3 * i + 5) % 16;
                         break;
                     case 3:
-                        num6 = num4 ^ (num3 | ~num5);
-                        num7 = 7 * i % 16;
+                        mixed = c ^ (b | ~d);
+                        wordIndex = 7 * i % 16;
                         break;
                 }
 
                 // Rotates the roles of the four working words: the old D becomes the new A, and
                 // the newly computed word becomes B.
-                uint num8 = num5;
-                num = num2 + num6 + roundConstants[i] + blockWords[num7];
+                uint oldD = d;
+                sum = a + mixed + roundConstants[i] + blockWords[wordIndex];
                 // 32-bit rotate left; the shift amounts are always between 4 and 23, so neither
                 // shift is by 0 or 32.
-                num = (num << shiftAmounts[i]) | (num >> 32 - shiftAmounts[i]);
-                num5 = num4;
-                num4 = num3;
-                num3 += num;
-                num2 = num8;
+                sum = (sum << shiftAmounts[i]) | (sum >> 32 - shiftAmounts[i]);
+                d = c;
+                c = b;
+                b += sum;
+                a = oldD;
             }
 
             // Adds this block's result into the running state, wrapping modulo 2^32.
-            stateA += num2;
-            stateB += num3;
-            stateC += num4;
-            stateD += num5;
+            stateA += a;
+            stateB += b;
+            stateC += c;
+            stateD += d;
         }
 
         private void LoadBlock(byte[] data, uint blockIndex)
         {
-            uint num = blockIndex * 64;
-            for (uint num2 = 0u; num2 < 64; num2 += 4)
+            uint offset = blockIndex * 64;
+            for (uint i = 0u; i < 64; i += 4)
             {
                 // Assembles each word little-endian: the lowest-addressed byte becomes the lowest
                 // 8 bits.
-                blockWords[(int)(num2 / 4)] = (((uint)data[(int)(num + num2 + 3)] << 24) |
-                                               ((uint)data[(int)(num + num2 + 2)] << 16) |
-                                               ((uint)data[(int)(num + num2 + 1)] << 8) | data[(int)(num + num2)]);
+                blockWords[i / 4] = (((uint)data[offset + i + 3] << 24) |
+                                     ((uint)data[offset + i + 2] << 16) |
+                                     ((uint)data[offset + i + 1] << 8) | data[offset + i]);
             }
         }
 
@@ -152,35 +152,34 @@ namespace Iron.WebScraper.Extensions
         {
             // Padding bits needed to bring the length to 448 mod 512. For a 3-byte message (24
             // bits) this is 424.
-            int num = (448 - message.Length * 8 % 512 + 512) % 512;
-            uint num2 = (uint)((num + 512) % 512);
+            int bitsTo448 = (448 - message.Length * 8 % 512 + 512) % 512;
+            uint paddingBits = (uint)((bitsTo448 + 512) % 512);
             // If no padding would be needed, a full 512 bits is added instead, so there is always
             // room for the 0x80 marker byte.
-            if (num2 == 0)
+            if (paddingBits == 0)
             {
-                num2 = 512u;
+                paddingBits = 512u;
             }
 
-            ulong num3 = (ulong)message.Length * 8uL;
+            ulong bitLength = (ulong)message.Length * 8uL;
             // Message bytes, plus padding bytes, plus 8 length bytes. For 3 bytes: 3 + 53 + 8 =
             // 64, one block.
-            uint num4 = (uint)((long)message.Length + (long)((ulong)(num2 / 8u)) + 8);
-            byte[] array = new byte[num4];
+            uint size = (uint)(message.Length + paddingBits / 8u + 8);
+            byte[] padded = new byte[size];
             for (int i = 0; i < message.Length; i++)
             {
-                array[i] = message[i];
+                padded[i] = message[i];
             }
 
-            ref byte reference = ref array[message.Length];
             // Sets the marker bit directly after the message; the rest of the padding stays zero.
-            reference = (byte)(reference | 0x80);
-            for (int num5 = 8; num5 > 0; num5--)
+            padded[message.Length] |= 0x80;
+            for (int i = 8; i > 0; i--)
             {
                 // Writes the bit length into the last 8 bytes, least significant byte first.
-                array[num4 - num5] = (byte)((long)(num3 >> (8 - num5) * 8 & byte.MaxValue));
+                padded[size - i] = (byte)(bitLength >> (8 - i) * 8);
             }
 
-            return array;
+            return padded;
         }
     }
 }
