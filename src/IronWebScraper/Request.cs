@@ -61,9 +61,8 @@ namespace IronWebScraper
         /// <param name="val">serialized value of file</param>
         internal static RequestDto DeserializeCacheItem(string val)
         {
-            string serialized = val;
             // split the key at the first delimeter.
-            string[] keyValues = serialized.Split(new[] {DynamicCaching.Delimiter}, 2, StringSplitOptions.None);
+            string[] keyValues = val.Split(new[] {DynamicCaching.Delimiter}, 2, StringSplitOptions.None);
 
             // return the second split which is the value.
             return JsonConvert.DeserializeObject<RequestDto>(keyValues[1]);
@@ -76,9 +75,8 @@ namespace IronWebScraper
         /// <param name="val">serialized value of file</param>
         internal static string GetRequestHash(string val)
         {
-            string serialized = val;
             // split the key at the first delimeter.
-            string[] keyValues = serialized.Split(new []{DynamicCaching.Delimiter }, 2, StringSplitOptions.None);
+            string[] keyValues = val.Split(new []{DynamicCaching.Delimiter }, 2, StringSplitOptions.None);
 
             // return the first split which is the hash.
             return keyValues[0];
@@ -95,7 +93,7 @@ namespace IronWebScraper
                 Url2 = Url,
                 Content = formContent,
                 Method2 = Method,
-                ActionName = Action.Method.Name.ToString()
+                ActionName = Action.Method.Name
             });
         }
 
