@@ -188,7 +188,7 @@ namespace Iron.WebScraper.Extensions
             }
 
             List<cnblxx> list = crawlDelayRules.FindAll((cnblxx q) => q.UserAgent.Equals(ResourceStrings.Get(5933)));
-            List<cnblxx> list2 = crawlDelayRules.FindAll((cnblxx q) => (q.UserAgent.IndexOf(userAgent, (StringComparison)ResourceNumbers.GetInt32(3)) < ResourceNumbers.GetInt32(1) ? 1 : 0) == ResourceNumbers.GetInt32(1));
+            List<cnblxx> list2 = crawlDelayRules.FindAll((cnblxx q) => (userAgent.IndexOf(q.UserAgent, (StringComparison)ResourceNumbers.GetInt32(3)) < ResourceNumbers.GetInt32(1) ? 1 : 0) == ResourceNumbers.GetInt32(1));
             if (list.Count == 0 && list2.Count == 0)
             {
                 return ResourceNumbers.GetInt32(1);

@@ -207,7 +207,7 @@ internal class RobotsTxt : lyawiq
 		// The wildcard agent is found by exact, case-sensitive comparison, unlike the substring
 		// search for named agents.
 		List<lyawio> wildcardDelays = crawlDelays.FindAll((lyawio x) => x.UserAgent.Equals(StringResources.GetString(59053)));
-		List<lyawio> agentDelays = crawlDelays.FindAll((lyawio x) => (x.UserAgent.IndexOf(sourceDomain, (StringComparison)ConstantResources.GetInt(3)) < ConstantResources.GetInt(1) ? 1 : 0) == ConstantResources.GetInt(1));
+		List<lyawio> agentDelays = crawlDelays.FindAll((lyawio x) => (sourceDomain.IndexOf(x.UserAgent, (StringComparison)ConstantResources.GetInt(3)) < ConstantResources.GetInt(1) ? 1 : 0) == ConstantResources.GetInt(1));
 		if (wildcardDelays.Count == 0 && agentDelays.Count == 0)
 		{
 			return ConstantResources.GetInt(1);
